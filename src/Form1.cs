@@ -241,6 +241,9 @@ namespace GroupTarget01
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Closing while polling stops first, so the log gets its end line and is closed.
+            if (buttonStop.Enabled)
+                buttonStop_Click(sender, e);
             _Poll.Shutdown();
         }
 

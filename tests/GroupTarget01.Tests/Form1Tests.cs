@@ -120,17 +120,18 @@ namespace GroupTarget01.Tests
         }
 
         [Fact]
-        public void ClosingWindowShutsReceiverDown()
+        public void ClosingWindowWhilePollingShutsReceiverDownAndEndsLog()
         {
             Console.SetIn(new StringReader(""));
             Find<Button>("buttonStart").PerformClick();
             object poll = Field(form, "_Poll");
+            string path = ((FileStream)Field(form, "logFile")).Name;
             form.Close();
 
             Assert.False((bool)Field(poll, "polling"));
-            FileStream logFile = (FileStream)Field(form, "logFile");
-            logFile.Close();
-            File.Delete(logFile.Name);
+            string[] log = File.ReadAllLines(path);
+            File.Delete(path);
+            Assert.Equal("End LogFile", log.Last());
         }
 
         [Fact]
