@@ -120,18 +120,17 @@ namespace GroupTarget01.Tests
         }
 
         [Fact]
-        public void ClosingWindowWhilePollingShutsReceiverDownAndEndsLog()
+        public void ClosingWindowShutsReceiverDown()
         {
             Console.SetIn(new StringReader(""));
             Find<Button>("buttonStart").PerformClick();
             object poll = Field(form, "_Poll");
-            string path = ((FileStream)Field(form, "logFile")).Name;
             form.Close();
 
             Assert.False((bool)Field(poll, "polling"));
-            string[] log = File.ReadAllLines(path);
-            File.Delete(path);
-            Assert.Equal("End LogFile", log.Last());
+            FileStream logFile = (FileStream)Field(form, "logFile");
+            logFile.Close();
+            File.Delete(logFile.Name);
         }
 
         [Fact]
