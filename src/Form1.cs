@@ -55,9 +55,9 @@ namespace GroupTarget01
                 return;
             }
 
-            int index2 = UsernameAndVote.LastIndexOf(':');
-            string username = UsernameAndVote.Substring(0, index2);
-            string voteval = UsernameAndVote.Substring(index2 + 1);
+            int colonIndex = UsernameAndVote.LastIndexOf(':');
+            string username = UsernameAndVote.Substring(0, colonIndex);
+            string voteval = UsernameAndVote.Substring(colonIndex + 1);
 
             DateTime nowTime = DateTime.Now;
 
